@@ -1,0 +1,4 @@
+public static class CertificationUtil
+{
+    public static string DeviceID;
+}

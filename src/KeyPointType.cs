@@ -1,0 +1,12 @@
+public enum KeyPointType
+{
+    share,
+    shareText,
+    shareImage,
+    shareUrl,
+}
+
+public enum KeyPointState
+{
+    start,
+}
