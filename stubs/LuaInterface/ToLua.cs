@@ -1,10 +1,7 @@
 // Stand-in for ToLua's LuaInterface over Debian's Lua 5.1 (liblua5.1.so.0): value conversion,
 // argument checks and the C# object table behind Lua userdata.
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Linq;
-using System.Linq.Expressions;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using static LuaInterface.LuaDLL;
@@ -35,7 +32,6 @@ namespace LuaInterface
         // Objects referenced from Lua: a userdata holds an int handle into this table; __gc frees it.
         static readonly List<object> objs = new List<object>();
         static readonly Stack<int> freeHandles = new Stack<int>();
-        static readonly ConcurrentDictionary<Type, Func<LuaFunction, Delegate>> factories = new ConcurrentDictionary<Type, Func<LuaFunction, Delegate>>();
 
         public static void CheckArgsCount(IntPtr L, int count)
         {
@@ -197,31 +193,15 @@ namespace LuaInterface
             if (t.IsByRef) t = t.GetElementType();
             if (v == null) return t.IsValueType && Nullable.GetUnderlyingType(t) == null ? Activator.CreateInstance(t) : null;
             if (t.IsInstanceOfType(v)) return v;
-            if (v is LuaFunction f && typeof(Delegate).IsAssignableFrom(t)) return MakeDelegate(t, f);
             t = Nullable.GetUnderlyingType(t) ?? t;
-            if (t.IsEnum) return Enum.ToObject(t, Convert.ToInt64(v));
             return Convert.ChangeType(v, t);
         }
 
-        static object Ret(object[] r, Type t) => ConvertTo(r.Length > 0 ? r[0] : null, t);
-
-        /// <summary>A delegate of type t whose invocation calls f.Call(args) (compiled once per type).</summary>
+        /// <summary>A System.Action (the only callback type the bindings take) whose invocation calls f.</summary>
         internal static Delegate MakeDelegate(Type t, LuaFunction f)
         {
-            if (f == null) return null;
-            if (t == typeof(Action)) return new Action(() => f.Call());
-            return factories.GetOrAdd(t, dt =>
-            {
-                MethodInfo inv = dt.GetMethod("Invoke");
-                ParameterExpression fp = Expression.Parameter(typeof(LuaFunction), "f");
-                ParameterExpression[] ps = inv.GetParameters().Select(p => Expression.Parameter(p.ParameterType, p.Name)).ToArray();
-                Expression body = Expression.Call(fp, typeof(LuaFunction).GetMethod(nameof(LuaFunction.Call)),
-                    Expression.NewArrayInit(typeof(object), ps.Select(p => Expression.Convert(p, typeof(object)))));
-                if (inv.ReturnType != typeof(void))
-                    body = Expression.Convert(Expression.Call(typeof(ToLua).GetMethod(nameof(Ret), BindingFlags.NonPublic | BindingFlags.Static),
-                        body, Expression.Constant(inv.ReturnType)), inv.ReturnType);
-                return Expression.Lambda<Func<LuaFunction, Delegate>>(Expression.Lambda(dt, body, ps), fp).Compile();
-            })(f);
+            if (t != typeof(Action)) throw new LuaException("no Lua binding for delegates of type " + t.Name);
+            return f == null ? null : new Action(() => f.Call());
         }
     }
 }
