@@ -46,8 +46,14 @@ namespace StartUp
                 case "click": Click(words[1]); break;
                 case "touch": Stage.inst.Touch(words[1], int.Parse(words[2]), Number(words[3]), Number(words[4])); break;
                 case "wheel": Stage.inst.Wheel(Number(words[1])); break;
-                case "pause": Engine.SendPause(true); break;
-                case "resume": Engine.SendPause(false); break;
+                case "pause":
+                    Engine.SendFocus(false);
+                    Engine.SendPause(true);
+                    break;
+                case "resume":
+                    Engine.SendPause(false);
+                    Engine.SendFocus(true);
+                    break;
                 case "scene": SceneManager.LoadScene(words[1]); break;
                 case "show": Show(); break;
                 case "quit":

@@ -7,7 +7,6 @@ using UnityEngine;
 
 namespace FairyGUI
 {
-    public delegate void EventCallback0();
     public delegate void EventCallback1(EventContext context);
     public delegate void GTweenCallback1(GTweener tweener);
     public delegate void TimerCallback(object param);
@@ -15,16 +14,13 @@ namespace FairyGUI
     public class InputEvent
     {
         public float mouseWheelDelta;
-        public int touchId;
-        public Vector2 position;
     }
 
     public class EventContext
     {
         public object sender;
         public InputEvent inputEvent;
-        internal bool touchCaptured;
-        public void CaptureTouch() => touchCaptured = true;
+        public void CaptureTouch() { }
     }
 
     public class EventListener
@@ -48,8 +44,6 @@ namespace FairyGUI
 
     public class DisplayObject
     {
-        /// <summary>No Unity object stands behind the stand-in's display objects.</summary>
-        public GameObject gameObject;
         public int layer;
     }
 
@@ -122,7 +116,7 @@ namespace FairyGUI
             var pos = new Vector2(x, y);
             lastPosition = pos;
             Input.mousePosition = new Vector3(x, Screen.height - y, 0);
-            var ev = new InputEvent { touchId = touchId, position = pos };
+            var ev = new InputEvent();
             int i = IndexOf(touchId);
             switch (phase)
             {
@@ -152,7 +146,7 @@ namespace FairyGUI
         }
 
         /// <summary>The stand-in's own host entry: the mouse wheel turns by delta.</summary>
-        public void Wheel(float delta) => onMouseWheel.Call(new InputEvent { mouseWheelDelta = delta, position = lastPosition });
+        public void Wheel(float delta) => onMouseWheel.Call(new InputEvent { mouseWheelDelta = delta });
     }
 
     /// <summary>One finger dragging: onBegin past 5 px, onMove per move, onEnd when lifted (or a second finger lands).</summary>

@@ -11,7 +11,7 @@ namespace LuaInterface
     {
         const string Lib = "liblua5.1.so.0";
         const CallingConvention CC = CallingConvention.Cdecl;
-        public const int LUA_REGISTRYINDEX = -10000, LUA_GLOBALSINDEX = -10002, LUA_MULTRET = -1;
+        public const int LUA_REGISTRYINDEX = -10000, LUA_MULTRET = -1;
         public const int LUA_TNONE = -1, LUA_TNIL = 0, LUA_TBOOLEAN = 1, LUA_TLIGHTUSERDATA = 2, LUA_TNUMBER = 3,
             LUA_TSTRING = 4, LUA_TTABLE = 5, LUA_TFUNCTION = 6, LUA_TUSERDATA = 7, LUA_TTHREAD = 8;
         static readonly string[] typeNames = { "no value", "nil", "boolean", "userdata", "number", "string", "table", "function", "userdata", "thread" };

@@ -118,7 +118,5 @@ namespace UnityEngine
 
         public T LoadAsset<T>(string assetName) where T : Object =>
             bundles.TryGetValue(file, out var assets) && assets.TryGetValue(assetName, out GameObject prefab) ? prefab as T : null;
-
-        public void Unload(bool unloadAllLoadedObjects) => destroyed = true;
     }
 }

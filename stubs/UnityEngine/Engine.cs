@@ -181,7 +181,7 @@ namespace UnityEngine
         public static int height { get; set; } = 720;
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32, Home = 278 }
+    public enum KeyCode { None = 0, Escape = 27, Home = 278 }
 
     public static class Input
     {

@@ -29,7 +29,6 @@ namespace UnityEngine
         private readonly Task<byte[]> task;
         public WWW(string url) { task = Web.Send(url, null); }
         public override bool keepWaiting => !task.IsCompleted;
-        public bool isDone => task.IsCompleted;
         public string error => Web.ErrorOf(task);
         public byte[] bytes => task.IsCompletedSuccessfully ? task.Result : new byte[0];
 
@@ -64,7 +63,6 @@ namespace UnityEngine.Networking
     public class DownloadHandler
     {
         internal byte[] bytes = new byte[0];
-        public byte[] data => bytes;
         public string text => System.Text.Encoding.UTF8.GetString(bytes);
     }
 

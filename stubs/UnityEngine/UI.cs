@@ -67,8 +67,7 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         private float current;
-        public float minValue = 0f, maxValue = 1f;
-        public float value { get => current; set => current = Mathf.Clamp(value, minValue, maxValue); }
+        public float value { get => current; set => current = Mathf.Clamp01(value); }
     }
 
     public class InputField : Selectable
