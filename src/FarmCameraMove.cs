@@ -235,7 +235,7 @@ public class FarmCameraMove : MonoBehaviour
                 touchMoveObjName = hitT.gameObject.name;
             }
         }
-        else if (camera_type == FarmCameraType.Camera_Production && !Stage.isTouchOnUI)
+        else if (getMainUISelect() != 1 && camera_type == FarmCameraType.Camera_Production && !Stage.isTouchOnUI)
         {
             Ray ray = _camera_go.ScreenPointToRay(GetMousePosition(0));
             Transform hitT;
@@ -647,8 +647,8 @@ public class FarmCameraMove : MonoBehaviour
         hits.Sort((RaycastHit2D a, RaycastHit2D b) =>
         {
             if (a.transform.position.z == b.transform.position.z)
-                return (int)(a.transform.position.y - b.transform.position.y);
-            else return (int)(a.transform.position.z - b.transform.position.z);
+                return a.transform.position.y.CompareTo(b.transform.position.y);
+            else return a.transform.position.z.CompareTo(b.transform.position.z);
         });
         if (hits.Count > 0)
         {
@@ -759,6 +759,8 @@ public class FarmCameraMove : MonoBehaviour
                     || _pinch.velocity.x == 0 || _pinch.velocity.y == 0
                     )
                 {
+                    isPinchAni = false;
+                    Application.targetFrameRate = 30;
                     return;
                 }
                 Vector2 velocity;

@@ -97,9 +97,10 @@ public class LoadingPanel : MonoBehaviour {
     
     void LateUpdate() {
 
-        targetValue = operation.progress;
+        // Without a load (a scene not named Loading) the bar aims for where it is.
+        targetValue = operation != null ? operation.progress : loadingSlider.fillAmount;
 		// 0.9 means loaded and waiting for activation, so the bar aims for full.
-		if(operation.progress >= 0.9f){
+		if(operation != null && operation.progress >= 0.9f){
 			targetValue = 1.0f;
 		}
         //loading进度条
@@ -150,7 +151,7 @@ public class LoadingPanel : MonoBehaviour {
         }
 
         //进度条满了的时候跳转
-        if (((int)(loadingSlider.fillAmount * 100)) == 100) {
+        if (operation != null && ((int)(loadingSlider.fillAmount * 100)) == 100) {
 
             operation.allowSceneActivation = true; 
 

@@ -62,7 +62,7 @@ public class SDKManager:  Manager
     //授权成功回调
     public void AuthorizeToWx(string code)
     {
-        DisPoseLuaFun(OnLoginSuccessCallback, code);
+        DisPoseLuaFun(ref OnLoginSuccessCallback, code);
     }
 
     /// <summary>
@@ -100,7 +100,7 @@ public class SDKManager:  Manager
     public void SendTextResult(string code)
     {
         Util.CallMethod("Network", "C2SShareReq");
-        DisPoseLuaFun(SendTextCallback, code);
+        DisPoseLuaFun(ref SendTextCallback, code);
     }
 
     //分享小程序
@@ -170,7 +170,7 @@ public class SDKManager:  Manager
     public void ShareToWx(string code)
     {
         Util.CallMethod("Network", "C2SShareReq");
-        DisPoseLuaFun(ShareResultCallback, code);
+        DisPoseLuaFun(ref ShareResultCallback, code);
     }
 
     //分享好友链接
@@ -204,7 +204,7 @@ public class SDKManager:  Manager
     public void ShareUrlResult(string code)
     {
         Util.CallMethod("Network", "C2SShareReq");
-        DisPoseLuaFun(ShareurlCallback, code);
+        DisPoseLuaFun(ref ShareurlCallback, code);
     }
 
     #region 微信支付
@@ -244,7 +244,7 @@ public class SDKManager:  Manager
     //支付回调
     private void PayResult(string resp)
     {
-        DisPoseLuaFun(WXPayCallBack, resp);
+        DisPoseLuaFun(ref WXPayCallBack, resp);
     }
     #endregion
 
@@ -456,7 +456,7 @@ public class SDKManager:  Manager
 
     public void GeDeresult(string code)
     {
-        DisPoseLuaFun(GetLocationCallback, code);
+        DisPoseLuaFun(ref GetLocationCallback, code);
     }
 
     public void DatePicker()
@@ -503,7 +503,7 @@ public class SDKManager:  Manager
     /// </summary>
     /// <param name="fun"></param>
     /// <param name="code"></param>
-    void DisPoseLuaFun(LuaFunction fun, string code)
+    void DisPoseLuaFun(ref LuaFunction fun, string code)
     {
         try
         {

@@ -185,8 +185,8 @@ public class WarnShowSocketPanel : MonoBehaviour
             foreach (KeyValuePair<int, long> temp_kv in sand_dic)
             {
                 int temp_key = temp_kv.Key;
-                // Leaves out the heartbeat and any code that has no reply yet.
-                if (622 == temp_key || (!res_dic.ContainsKey(temp_key)))
+                // Leaves out the heartbeat and any code that has no reply yet to its latest send.
+                if (622 == temp_key || (!res_dic.ContainsKey(temp_key)) || res_dic[temp_key] < sand_dic[temp_key])
                 {
                 }
                 else

@@ -576,9 +576,14 @@ namespace LuaFramework
                     // Factor 20 * deltaTime is about 0.33 at 60 fps, so each frame closes a third
                     // of the gap and the approach slows near the target.
                     SliderObj.GetComponent<Slider>().value = Mathf.Lerp(SliderObj.GetComponent<Slider>().value, loadingSlideNumber, 20 * Time.deltaTime);
+                    // Lerp's approach can stall a rounding step short, so the last small gap is
+                    // snapped and a progress of 1 reaches exactly 1.
+                    if (Mathf.Abs(SliderObj.GetComponent<Slider>().value - loadingSlideNumber) < 0.001f)
+                    {
+                        SliderObj.GetComponent<Slider>().value = loadingSlideNumber;
+                    }
                 }
-                // Exact equality with 1 is needed to close the bar this way; an approach from
-                // below by Lerp may stop just short unless loadingSlideNumber is reached exactly.
+                // The bar closes itself once it reaches exactly 1.
                 if (SliderObj.GetComponent<Slider>().value == 1)
                 {
                     RecoverSlider();

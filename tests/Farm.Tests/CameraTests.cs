@@ -18,13 +18,15 @@ Game = {
   Log = function() local s = table.concat(log, ','); log = {}; return s end,
   GetCb = function() return function() rec('cb') end end,
   Pings = function() return pings end,
+  FreeLand = function(v) freeLand = v end,
 }
+MainUi = { GetChangerSceneId = function() return freeLand end }
 FarmBuildolliderCtrl = {
   OnBuildingClick = function(name) rec('click ' .. name) end,
   OnClickNull = function() rec('null') end,
   ClearClickBuildingID = function() rec('clear') end,
 }
-LandModel = { ChooseMoveLand = function(id) rec('land' .. id) return false end }
+LandModel = { ChooseMoveLand = function(id) rec('land' .. id) return freeLand == 1 end }
 PlayerModel = { C2SPingMsgReq = function() pings = pings + 1 end }
 BuildingModel = { C2SBuildingAllDataReq = function() rec('sync') end }
 ";
@@ -83,11 +85,23 @@ BuildingModel = { C2SBuildingAllDataReq = function() rec('sync') end }
                 Tap(play, 4, 2.5f);
                 Tap(play, -4, 1.5f);
                 Assert.Equal("click 1003_tree,click 1004_well", Log());
+                Body("1005_barn", 7, -3.5f, 0);
+                Body("1006_pond", 7, -4, 0);
+                Tap(play, 7, -3.6f);
+                Body("1007_shed", 7, -3.5f, -0.5f);
+                Tap(play, 7, -3.6f);
+                Assert.Equal("click 1006_pond,click 1007_shed", Log());
 
                 FarmCameraMove.camera_type = FarmCameraType.Camera_Production;
                 play.Run(T("down", -2, -2), T("move", -2, -1.8f), T("move", -1.8f, -2), T("move", 0, -2),
                     T("move", 2, -2), T("move", 4, 2), T("move", -2, -2), T("up", -2, -2));
                 Assert.Equal("land11,land12,land11", Log());
+
+                // On the free-land screen each move picks its land, and a picked land keeps the map from gliding.
+                Util.CallMethod("Game", "FreeLand", 1);
+                play.Run(T("down", -2, -2), T("move", 0, -2), T("move", 0, -1.8f), T("up", 0, -1.8f), "frames 10");
+                Assert.Equal("land12,land12", Log());
+                Near(new Vector3(0, 0, -10), Cam.transform.position);
 
                 FarmCameraMove.camera_type = FarmCameraType.Camera_MoveGift;
                 play.Run(T("down", -2, -2), T("move", 0, -2));
@@ -154,6 +168,11 @@ BuildingModel = { C2SBuildingAllDataReq = function() rec('sync') end }
                 play.Run("touch up 1 790 360", "touch up 0 540 360", "frames 60");
                 Assert.False(Cam.isPinchAni);
                 Assert.InRange(Size, 3.01f, 7.3f);
+
+                // Fingers lifted without moving leave nothing to glide.
+                play.Run("touch down 0 540 360", "touch down 1 740 360", "touch up 1 740 360", "touch up 0 540 360", "frames 1");
+                Assert.False(Cam.isPinchAni);
+                Assert.Equal(30, Application.targetFrameRate);
             }
         }
 

@@ -277,6 +277,10 @@ function L.Stop(t, url, v) S.Instance:ExigenStop(t, url, v) end
                 s.ShowLoadingPanel(0.2f);
                 play.Run("frames 1");
                 Assert.Equal(0.6f, slider.value, 3);
+                Engine.FrameTime = 1f / 60;
+                try { s.ShowLoadingPanel(1f); play.Run("frames 60"); }
+                finally { Engine.FrameTime = 1f / 30; }
+                Assert.False(s.SliderObj.activeSelf);
                 s.ShowLoadingPanel(0f);
                 Assert.False(s.SliderObj.activeSelf);
                 Assert.Equal(0.1f, slider.value);

@@ -1,6 +1,8 @@
 using LuaFramework;
 using LuaInterface;
 using Spine.Unity;
+using StartUp;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -137,6 +139,15 @@ NotificationManager = { NewPlayerNotifiction = function() rec('notify') end }
                 Assert.Equal("maps", Scene);
                 Assert.NotNull(GameObject.Find("WWWHelper"));
                 Assert.True(panel == null);
+
+                // In a scene of another name the panel loads nothing and lays out its empty bar.
+                SceneManager.Register("Shop", () => typeof(Scenes).GetMethod("BuildLoading", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
+                play.Run("scene Shop", "frames 3");
+                panel = GameObject.Find("Canvas").GetComponent<LoadingPanel>();
+                Assert.Equal(0f, panel.loadingSlider.fillAmount);
+                Assert.Equal(-206.5f, panel.loadingCow.transform.localPosition.x, 3);
+                Assert.Equal("Shop", Scene);
+                Assert.DoesNotContain("Exception", play.Output);
             }
         }
 
