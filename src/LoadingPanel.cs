@@ -151,7 +151,7 @@ public class LoadingPanel : MonoBehaviour {
         }
 
         //进度条满了的时候跳转
-        if (operation != null && ((int)(loadingSlider.fillAmount * 100)) == 100) {
+        if (((int)(loadingSlider.fillAmount * 100)) == 100) {
 
             operation.allowSceneActivation = true; 
 
