@@ -435,7 +435,10 @@ public class FarmCameraMove : MonoBehaviour
             inertia_timelist.Clear();
             this._swipe.velocity = this._swipe.velocity * 0.000035f;
             this._swipe.velocity.x = -this._swipe.velocity.x;
-            isSwipeAni = true;
+            // A locked screen keeps the map still after the drag too.
+            isSwipeAni = camera_type != FarmCameraType.Camera_LockScreen;
+            if (!isSwipeAni)
+                Application.targetFrameRate = 30;
         }
     }
     void onPinchBegin(EventContext context)
@@ -530,7 +533,10 @@ public class FarmCameraMove : MonoBehaviour
             }
             else
             {
-                isPinchAni = true;
+                // A pinch that onPinch did not apply (locked screen, first 1.75 s) leaves nothing to glide.
+                isPinchAni = camera_type != FarmCameraType.Camera_LockScreen && isActiveMouse;
+                if (!isPinchAni)
+                    Application.targetFrameRate = 30;
             }
         }
     }

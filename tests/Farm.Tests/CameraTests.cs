@@ -192,8 +192,12 @@ BuildingModel = { C2SBuildingAllDataReq = function() rec('sync') end }
                 Assert.Equal(5f, Size);
                 play.Run("touch down 0 540 360", "touch down 1 740 360", "touch move 1 840 360");
                 Assert.Equal(5f, Size);
-                play.Run("touch up 1 840 360", "touch up 0 540 360",
-                    "touch down 0 640 360", "touch move 0 600 360", "touch move 0 560 360");
+                play.Run("touch up 1 840 360", "touch up 0 540 360", "frames 10");
+                Assert.Equal(5f, Size);
+                Assert.Equal(30, Application.targetFrameRate);
+                play.Run("touch down 0 640 360", "touch move 0 600 360", "touch move 0 560 360");
+                Assert.Equal(drags, Cam.transform.position.x > 0);
+                play.Run("touch up 0 560 360", "frames 10");
                 Assert.Equal(drags, Cam.transform.position.x > 0);
             }
         }
