@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Farm.Tests
 {
-    /// <summary>Global, the facade's start-up, resource extraction and the Lua start (issue 3).</summary>
+    /// <summary>Global, the facade's start-up, resource extraction and the Lua start.</summary>
     public class BootTests
     {
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Farm.Tests
 {
-    /// <summary>The farm map camera on FairyGUI input in the "maps" scene (issue 7).</summary>
+    /// <summary>The farm map camera on FairyGUI input in the "maps" scene.</summary>
     public class CameraTests
     {
         private const string Lua = @"

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Farm.Tests
 {
-    /// <summary>The login screen, GameStartUp, on the start's Canvas (issue 5).</summary>
+    /// <summary>The login screen, GameStartUp, on the start's Canvas.</summary>
     public class LoginTests
     {
         // Game records what the screen asks of Lua; L drives the screen as the game's Lua does.

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Farm.Tests
 {
-    /// <summary>The game's Lua drives the login screen through LuaFramework_GameStartUpWrap (issue 4).</summary>
+    /// <summary>The game's Lua drives the login screen through LuaFramework_GameStartUpWrap.</summary>
     public class LuaBindingTests
     {
         private const string Script = @"

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Farm.Tests
 {
-    /// <summary>Scene switching, the loading screen, quit and pause, the loading animation (issue 6).</summary>
+    /// <summary>Scene switching, the loading screen, quit and pause, the loading animation.</summary>
     public class SceneTests
     {
         // Lua records into log; Game.Log returns and clears it.

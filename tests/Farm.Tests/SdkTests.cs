@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Farm.Tests;
 
-// SDKManager's device calls and answers, photos, the APK update and the socket debug panel (issue 8).
+// SDKManager's device calls and answers, photos, the APK update and the socket debug panel.
 public class SdkTests
 {
     private const string Lua = @"
