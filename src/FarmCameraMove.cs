@@ -312,7 +312,6 @@ public class FarmCameraMove : MonoBehaviour
                     Transform hitT;
                     if (Raycast(ray, out hitT))
                     {
-                        GameObject hitObj = hitT.gameObject;
                         touchEndObjName = hitT.gameObject.name;
                         if (string.Equals(hitT.gameObject.name, toray_name))
                         {
@@ -658,9 +657,7 @@ public class FarmCameraMove : MonoBehaviour
         });
         if (hits.Count > 0)
         {
-            RaycastHit2D a = hits[0];
-            GameObject hitObj = a.transform.gameObject;
-            t = hitObj.transform;
+            t = hits[0].transform;
             if (t.name == "b_click")
             {
                 t = t.parent;
@@ -944,9 +941,9 @@ public class FarmCameraMove : MonoBehaviour
     #region 其他
     void GetCorners(float distance)
     {
-        var campersent = theCamera.aspect;
+        var aspect = theCamera.aspect;
         var halfHeight = distance;
-        var halfWidth = halfHeight * campersent;
+        var halfWidth = halfHeight * aspect;
 
         corners_leftup = this.tx.position - (tx.right * halfWidth);
         corners_leftup += tx.up * halfHeight;
