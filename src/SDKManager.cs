@@ -38,8 +38,7 @@ public class SDKManager:  Manager
     /// </summary>
     public bool Isinstall_WX()
     {
-        bool isinstall = JO.Call<bool>("isWeChatAppInstalled");
-        return isinstall;
+        return JO.Call<bool>("isWeChatAppInstalled");
     }
 
     /// <summary>
@@ -355,9 +354,9 @@ public class SDKManager:  Manager
     /// <param name="ua_model"></param>
     public void UA_MODEL(string ua_model)
     {
-        Dictionary<string, object> hackerData = MiniJson.JsonDecode(ua_model);
-        AppConst.UA = hackerData["UA"].ToString();
-        AppConst.MODEL = hackerData["MODEL"].ToString();
+        Dictionary<string, object> uaModelData = MiniJson.JsonDecode(ua_model);
+        AppConst.UA = uaModelData["UA"].ToString();
+        AppConst.MODEL = uaModelData["MODEL"].ToString();
     }
     /// <summary>
     /// 获取splash站位图片
@@ -633,7 +632,7 @@ public class SDKManager:  Manager
         {
             JO = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
         }
-        JO.Call("EventReport", (int)GameReportType, Param);
+        JO.Call("EventReport", GameReportType, Param);
     }
 
     #region 聚合广告 233 亲联
@@ -775,7 +774,7 @@ public class SDKManager:  Manager
     ///加载广告
     public void LoadAD(int type)
     {
-        Debug.LogError(string.Format("LoadAD"));
+        Debug.LogError("LoadAD");
         if (JO == null)
         {
             JO = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
